@@ -40,6 +40,9 @@ namespace BelsaTor
                         Visible = true;
                     }
 
+                    if (Environment.GetCommandLineArgs().Length == 3)
+                        ArgsForRestart = Environment.GetCommandLineArgs()[2];
+                    else
                     if (Environment.GetCommandLineArgs().Length == 4)
                         ArgsForRestart = Environment.GetCommandLineArgs()[2] + " " + Environment.GetCommandLineArgs()[3];
                     else
