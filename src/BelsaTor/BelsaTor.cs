@@ -99,10 +99,7 @@ namespace BelsaTor
                         return;
                     }
 
-                    string x = File.ReadAllText(Path.Combine(TempDir, "HRUPPROG.TXT"));
-
-                    int p = int.Parse(x.Trim());
-                    progressBar1.Value = p;
+                    progressBar1.Value = int.Parse(File.ReadAllText(Path.Combine(TempDir, "HRUPPROG.TXT")).Trim());
                 }
                 catch
                 {
@@ -123,7 +120,7 @@ namespace BelsaTor
                     startInfo.WorkingDirectory = Path.GetDirectoryName(Restart);
 
                     // execute the command that is assigned to varible startInfo
-                    System.Diagnostics.Process newProcess = System.Diagnostics.Process.Start(startInfo);
+                    System.Diagnostics.Process.Start(startInfo);
                 }
             }
             catch
